@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the camera through dialogue viewpoints. The children of DialoguePositions[0] are visited
+/// on a timer, and later entries are visited one per NextPosition call.
+/// </summary>
+public class CameraPositioningAccordingToDialogue : MonoBehaviour {
+
+    public GameObject[] DialoguePositions;
+    int counter, num;
+    public GameObject CameraObj;
+    // Use this for initialization
+    void Start () {
+        CameraObj.SetActive(true);
+        // FirstPosition is scheduled once per child, at 0 s, then i+1.3 s. Three children give
+        // calls at 0, 2.3 and 3.3 seconds.
+        for (int i = 0; i < DialoguePositions[0].transform.childCount; i++)
+        {
+            if (i > 0)
+            {
+                Invoke("FirstPosition",i+1.3f);
+            }
+            else
+            {
+                Invoke("FirstPosition",i );
+            }
+        }
+        // Starts at 1 because entry 0 is handled by the timed calls.
+        counter++;
+    }
+    public void FirstPosition()
+    {
+        // num moves to the next child on each call, so the calls run through the children in
+        // order.
+        if (CameraObj)
+        {
+            CameraObj.transform.position = DialoguePositions[0].transform.GetChild(num).transform.position;
+            CameraObj.transform.eulerAngles = DialoguePositions[0].transform.GetChild(num).transform.eulerAngles;
+            num++;
+        }
+    }
+    public void NextPosition()
+    {
+        if (CameraObj)
+        {
+            CameraObj.transform.position = DialoguePositions[counter].transform.GetChild(0).transform.position;
+            CameraObj.transform.eulerAngles = DialoguePositions[counter].transform.GetChild(0).transform.eulerAngles;
+            counter++;
+            // Cancels any timed viewpoint changes still pending, so they cannot pull the camera
+            // back to entry 0.
+            CancelInvoke("FirstPosition");
+        }
+    }
+}
