@@ -295,9 +295,13 @@ public class ButtonController : MonoBehaviour {
     }
     public void TimeSlowFunction()
     {
+        TimeSlow = true;
+        Time.timeScale = 0.5f;
     }
     public void EndTimeSlowFunction()
     {
+        TimeSlow = false;
+        Time.timeScale = 1;
     }
 
     public void RunButton()

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CharacterStats : MonoBehaviour {
+
+    public float health;
+}
