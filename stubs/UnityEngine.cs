@@ -73,7 +73,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awake, started;
         public void Invoke(string methodName, float time) => Host.Schedule(this, time, methodName, null);
         public void CancelInvoke(string methodName) => Host.timers.RemoveAll(t => t.owner == this && t.method == methodName);
         // Runs at once up to the first yield, as Unity does.
@@ -146,21 +145,14 @@ namespace UnityEngine
         internal record Timer(float due, MonoBehaviour owner, string method, IEnumerator routine);
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Timer> timers = new List<Timer>();
+        static readonly HashSet<MonoBehaviour> awoken = new HashSet<MonoBehaviour>(), started = new HashSet<MonoBehaviour>();
 
         // Awakes, then starts, the new MonoBehaviours; then moves the clock on by seconds x timeScale,
         // running each Invoke and coroutine step that falls due, in time order.
         public static void Update(float seconds)
         {
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => !b.awake).ToList())
-            {
-                b.awake = true;
-                Call(b, "Awake");
-            }
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => !b.started).ToList())
-            {
-                b.started = true;
-                Call(b, "Start");
-            }
+            CallOnce(awoken, "Awake");
+            CallOnce(started, "Start");
             float end = Time.time + seconds * Time.timeScale;
             Timer next;
             while ((next = timers.Where(t => t.due <= end).OrderBy(t => t.due).FirstOrDefault()) != null)
@@ -184,6 +176,8 @@ namespace UnityEngine
         {
             components.Clear();
             timers.Clear();
+            awoken.Clear();
+            started.Clear();
             PlayerPrefs.values.Clear();
             Time.time = 0;
             Time.timeScale = 1;
@@ -197,6 +191,15 @@ namespace UnityEngine
             if (routine.MoveNext())
             {
                 Schedule(owner, ((WaitForSeconds)routine.Current).seconds, null, routine);
+            }
+        }
+
+        // Calls the method on each MonoBehaviour not yet in done, found when the call begins.
+        static void CallOnce(HashSet<MonoBehaviour> done, string method)
+        {
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(done.Add).ToList())
+            {
+                Call(b, method);
             }
         }
 
