@@ -124,9 +124,10 @@ public class ButtonController : MonoBehaviour {
                 Collider[] hitEnemies = Physics.OverlapSphere(Bombs[i].transform.position, 20.0f);
                 for(int j = 0; j < hitEnemies.Length; j++)
                 {
-                    // Only objects that have CharacterStats and are on layer 15 count as kills
-                    // here.
-                    if (hitEnemies[j].GetComponent<CharacterStats>() && hitEnemies[j].transform.gameObject.layer==15)
+                    // Only living objects that have CharacterStats and are on layer 15 count as
+                    // kills here, so one already killed by another bomb or through another of its
+                    // colliders is not counted again.
+                    if (hitEnemies[j].GetComponent<CharacterStats>() && hitEnemies[j].transform.gameObject.layer==15 && hitEnemies[j].GetComponent<CharacterStats>().health > 0)
                     {
                         RemoveFromDogSigth(hitEnemies[j].transform.gameObject);
                         if (hitEnemies[j].GetComponent<AlliesBehavior>())

@@ -44,6 +44,8 @@ public class JobTests {
     {
         Scene scene = new Scene();
         ButtonController buttons = ButtonController.Instance;
+        // A second collider must not count the same enemy twice.
+        scene.EnemyNear.gameObject.AddComponent<Collider>();
         buttons.BlastBomb();
         foreach (CharacterStats enemy in new[] { scene.EnemyNear, scene.EnemyMid })
         {
