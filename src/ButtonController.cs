@@ -55,7 +55,7 @@ public class ButtonController : MonoBehaviour {
         PrevWeapon = false;
         PickUpWeapon = false;
         // The ad button starts hidden.
-        WatchAddButtonObj.gameObject.SetActive(false);
+        WatchAddButtonObj.SetActive(false);
     }
 
     /// <summary>
@@ -85,12 +85,12 @@ public class ButtonController : MonoBehaviour {
             // The reward is granted straight after Show is called, without waiting for the ad to
             // finish.
             AmmoPickup.Instance.PickUpItem();
-            WatchAddButtonObj.gameObject.SetActive(false);
+            WatchAddButtonObj.SetActive(false);
         }
         else
         {
             AmmoPickup.Instance.PickUpItem();
-            WatchAddButtonObj.gameObject.SetActive(false);
+            WatchAddButtonObj.SetActive(false);
         }
         
     }
@@ -119,7 +119,7 @@ public class ButtonController : MonoBehaviour {
     {
         for(int i=0; i < Bombs.Length; i++)
         {
-            if (Bombs[i].gameObject.activeInHierarchy)
+            if (Bombs[i].activeInHierarchy)
             {
                 Collider[] hitEnemies = Physics.OverlapSphere(Bombs[i].transform.position, 20.0f);
                 for(int j = 0; j < hitEnemies.Length; j++)
@@ -127,9 +127,9 @@ public class ButtonController : MonoBehaviour {
                     // Only living objects that have CharacterStats and are on layer 15 count as
                     // kills here, so one already killed by another bomb or through another of its
                     // colliders is not counted again.
-                    if (hitEnemies[j].GetComponent<CharacterStats>() && hitEnemies[j].transform.gameObject.layer==15 && hitEnemies[j].GetComponent<CharacterStats>().health > 0)
+                    if (hitEnemies[j].GetComponent<CharacterStats>() && hitEnemies[j].gameObject.layer==15 && hitEnemies[j].GetComponent<CharacterStats>().health > 0)
                     {
-                        RemoveFromDogSigth(hitEnemies[j].transform.gameObject);
+                        RemoveFromDogSigth(hitEnemies[j].gameObject);
                         if (hitEnemies[j].GetComponent<AlliesBehavior>())
                         {
                             hitEnemies[j].GetComponent<AlliesBehavior>().AlertEveryoneInsideRangeTowardsPlayer(20.0f, FPSPlayer.Instance.GetComponent<CharacterStats>());
@@ -171,9 +171,9 @@ public class ButtonController : MonoBehaviour {
                 // CharacterStats object within 5 units.
                 for (int j = 0; j < hitEnemies2.Length; j++)
                 {
-                    if (hitEnemies2[j].gameObject.GetComponent<FPSPlayer>())
+                    if (hitEnemies2[j].GetComponent<FPSPlayer>())
                     {
-                        hitEnemies2[j].gameObject.GetComponent<FPSPlayer>().ApplyDamage(100.0f, null, false);
+                        hitEnemies2[j].GetComponent<FPSPlayer>().ApplyDamage(100.0f, null, false);
                     }
                     else if (hitEnemies2[j].GetComponent<CharacterStats>())
                     {
@@ -187,10 +187,10 @@ public class ButtonController : MonoBehaviour {
 
                 // Deactivating the bomb makes later presses skip it, because only bombs active in
                 // the hierarchy are detonated.
-                Bombs[i].gameObject.SetActive(false);
+                Bombs[i].SetActive(false);
                 WeaponEffects.Instance.ExplosionEffect(Bombs[i].transform.position);
             }
-            BombBlastButtonObj.gameObject.SetActive(false);
+            BombBlastButtonObj.SetActive(false);
         }
     }
     public void RemoveFromDogSigth(GameObject obj)

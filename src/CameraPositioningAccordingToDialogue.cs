@@ -34,8 +34,8 @@ public class CameraPositioningAccordingToDialogue : MonoBehaviour {
         // order.
         if (CameraObj)
         {
-            CameraObj.transform.position = DialoguePositions[0].transform.GetChild(num).transform.position;
-            CameraObj.transform.eulerAngles = DialoguePositions[0].transform.GetChild(num).transform.eulerAngles;
+            CameraObj.transform.position = DialoguePositions[0].transform.GetChild(num).position;
+            CameraObj.transform.eulerAngles = DialoguePositions[0].transform.GetChild(num).eulerAngles;
             num++;
         }
     }
@@ -43,8 +43,8 @@ public class CameraPositioningAccordingToDialogue : MonoBehaviour {
     {
         if (CameraObj)
         {
-            CameraObj.transform.position = DialoguePositions[counter].transform.GetChild(0).transform.position;
-            CameraObj.transform.eulerAngles = DialoguePositions[counter].transform.GetChild(0).transform.eulerAngles;
+            CameraObj.transform.position = DialoguePositions[counter].transform.GetChild(0).position;
+            CameraObj.transform.eulerAngles = DialoguePositions[counter].transform.GetChild(0).eulerAngles;
             counter++;
             // Cancels any timed viewpoint changes still pending, so they cannot pull the camera
             // back to entry 0.

@@ -49,7 +49,7 @@ public class TypeWriterEffect : MonoBehaviour
             // the button does not appear early.
             if (GetComponent<DialogueHandling>())
             {
-                GetComponent<DialogueHandling>().NextButtonObj.gameObject.SetActive(true);
+                GetComponent<DialogueHandling>().NextButtonObj.SetActive(true);
 
                 GetComponent<DialogueHandling>().NextButtonObj.GetComponent<Animation>().Play("NextOn");
             }

@@ -20,7 +20,6 @@ namespace UnityEngine
         bool active = true;
         public int layer;
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name)
