@@ -269,8 +269,7 @@ public class ButtonController : MonoBehaviour {
     /// </summary>
     public void TimeButton()
     {
-        string str = TimeButtonObj.transform.GetChild(0).GetComponent<Text>().text;
-        int i = int.Parse(str);
+        int i = int.Parse(TimeButtonObj.transform.GetChild(0).GetComponent<Text>().text);
 
         if (i > 0)
         {

@@ -22,7 +22,6 @@ public class TypeWriterEffect : MonoBehaviour
         // two writers filling the same Text.
         coroutine =ShowTextFunc();
         StopAllCoroutines();
-        fullText = string.Empty;
         currentText = string.Empty;
         fullText = text;
         if (GetComponent<AudioSource>())
