@@ -7,7 +7,7 @@ using UnityEngine;
 public class CameraPositioningAccordingToDialogue : MonoBehaviour {
 
     public GameObject[] DialoguePositions;
-    int counter, num;
+    int counter, child;
     public GameObject CameraObj;
     // Use this for initialization
     void Start () {
@@ -30,13 +30,13 @@ public class CameraPositioningAccordingToDialogue : MonoBehaviour {
     }
     public void FirstPosition()
     {
-        // num moves to the next child on each call, so the calls run through the children in
+        // child moves on by one on each call, so the calls run through the children in
         // order.
         if (CameraObj)
         {
-            CameraObj.transform.position = DialoguePositions[0].transform.GetChild(num).position;
-            CameraObj.transform.eulerAngles = DialoguePositions[0].transform.GetChild(num).eulerAngles;
-            num++;
+            CameraObj.transform.position = DialoguePositions[0].transform.GetChild(child).position;
+            CameraObj.transform.eulerAngles = DialoguePositions[0].transform.GetChild(child).eulerAngles;
+            child++;
         }
     }
     public void NextPosition()
